@@ -107,10 +107,26 @@ public class Advertising : MonoBehaviour {
 	/**show rewarded video*/
 	public void showRewardedvideo()
 	{
+		// No ad network in this build: an available video counts as watched and closed at once.
+		if (isRewardedvideo())
+		{
+			brewardvideo = true;
+			HandleRewardBasedVideoClosed(this, System.EventArgs.Empty);
+		}
 	}
 
+	/**pays the reward once for a watched video*/
 	public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
 	{
+		if (brewardvideo)
+		{
+			brewardvideo = false;
+			ToolsGame tools = GameObject.Find("ScriptsObject").GetComponent<ToolsGame>();
+			if (tools != null)
+			{
+				tools.getEarningscoins();
+			}
+		}
 	}
 	
 	public void HandleRewardBasedVideoLeftApplication(object sender, System.EventArgs args)

@@ -370,8 +370,8 @@ public class Player : MonoBehaviour
     public void stopWalksound()
     {
         if (runnersound != null)
-            if (audiognl[1].isPlaying)
-                audiognl[1].Stop();
+            if (audiognl[0].isPlaying)
+                audiognl[0].Stop();
     }
 
     void setRaindarkness()

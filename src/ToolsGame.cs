@@ -125,13 +125,13 @@ public class ToolsGame : MonoBehaviour
         timedeath = timedeathref;
 
         // Picks the carousel page holding the saved character, using the thirds of
-        // availableplayers. With 12 players, indices 0 to 4 give page 0, 5 to 8 page 1 and 9 to 11
-        // page 2. Index 4 lands on page 0 because the first test is <=.
+        // availableplayers that updateSlideshow shows. With 12 players, indices 0 to 3 give page 0,
+        // 4 to 7 page 1 and 8 to 11 page 2.
         int tmp = getcurrentPlayer();
-        if(tmp <= (availableplayers.Length/3))
+        if(tmp < (availableplayers.Length/3))
         {
             numslideshow = 0;
-        } else if(tmp > (availableplayers.Length / 3) && tmp <= (availableplayers.Length / 3 * 2))
+        } else if(tmp >= (availableplayers.Length / 3) && tmp < (availableplayers.Length / 3 * 2))
         {
             numslideshow = 1;
         } else
@@ -568,12 +568,12 @@ public class ToolsGame : MonoBehaviour
         {
             playbutton.SetActive(false);
         }
-		// Only pages 0 and 1 are handled, split at half the roster, so on page 2 the play button
-		// stays off after this.
+		// The pages are the thirds that updateSlideshow shows; the play button shows on the page
+		// that holds the saved character.
 		switch (numply)
 		{
 			case 0:
-                if (icurrplyr >= 0 && icurrplyr < (availableplayers.Length / 2))
+                if (icurrplyr >= 0 && icurrplyr < (availableplayers.Length / 3))
                 {
                     if (playbutton != null)
                     {
@@ -582,7 +582,16 @@ public class ToolsGame : MonoBehaviour
                 }
 				break;
 			case 1:
-                if (icurrplyr >= (availableplayers.Length / 2) && icurrplyr < availableplayers.Length)
+                if (icurrplyr >= (availableplayers.Length / 3) && icurrplyr < (availableplayers.Length / 3 * 2))
+                {
+                    if (playbutton != null)
+                    {
+                        playbutton.SetActive(true);
+                    }
+                }
+				break;
+			case 2:
+                if (icurrplyr >= (availableplayers.Length / 3 * 2) && icurrplyr < availableplayers.Length)
                 {
                     if (playbutton != null)
                     {

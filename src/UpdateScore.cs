@@ -96,14 +96,14 @@ public class UpdateScore : MonoBehaviour {
 
 
     /// <summary>
-    /// Stores a flag and requests a rewarded ad, then freezes play with time scale 0; something
-    /// else must restore the time scale afterwards.
+    /// Stores a flag, freezes play with time scale 0 and requests a rewarded ad; the ad's answer
+    /// (onAdClick) adds the lives and restores the time scale.
     /// </summary>
     public void AddLife()
     {
         PlayerPrefs.SetInt("44", 1);
-        SDKManager.GetInstance().AdShowRequest_Unity("Reward", 44);
         Time.timeScale = 0;
+        SDKManager.GetInstance().AdShowRequest_Unity("Reward", 44);
     }
 
     public int getPlayerlives(){

@@ -124,8 +124,9 @@ public static class Scenes
         tools.buybtngameovermenu = Make("BuyButton", over);
         tools.giftglowimggameovermenu = Make("GiftGlow", over);
         tools.giftbtngameovermenu = Make("GiftButton", over);
-        tools.gifthoursimggameovermenu = Make("GiftHours", over);
+        tools.gifthoursimggameovermenu = Make("GiftHours", over, false);
         tools.gifthourstxtgameovermenu = MakeText("GiftHoursText", over);
+        tools.gifthourstxtgameovermenu.gameObject.SetActive(false);
         tools.wingifttxt = MakeText("WinGiftText", over);
         tools.wingiftoriginaltxt = MakeText("WinGiftOriginal", over, "You win # coins!");
         tools.earningsimggameovermenu = Make("Earnings", over);

@@ -98,7 +98,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int value) { return Math.Abs(value); }
-        public static float Abs(float f) { return Math.Abs(f); }
     }
 
     public static class Random

@@ -50,6 +50,13 @@ static class Game
         Platforms.destroyObjs();
     }
 
+    /// <summary>The Android back key, for one frame.</summary>
+    public static void Back()
+    {
+        Host.PressKey(KeyCode.Escape);
+        Host.Frame();
+    }
+
     public static GameObject Put(GameObject prefab, float z)
     {
         return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0.5f, z), Quaternion.identity);

@@ -234,17 +234,14 @@ public class JobTests
     {
         Game.Start();
         Game.Play();
-        Host.PressKey(KeyCode.Escape);
-        Host.Frame();
+        Game.Back();
         Assert.True(Game.Active("PauseMenu"));
         Assert.Equal(0f, Time.timeScale);
-        Host.PressKey(KeyCode.Escape);
-        Host.Frame();
+        Game.Back();
         Assert.False(Game.Active("PauseMenu"));
         Assert.Equal(1f, Time.timeScale);
         Game.Send("HomeBtnCtrl");
-        Host.PressKey(KeyCode.Escape);
-        Host.Frame();
+        Game.Back();
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Game.Active("ExitPanel"));
         Program.Send("Exit", "No");
@@ -259,12 +256,10 @@ public class JobTests
     {
         Game.Over();
         Game.Send("StoreObjCtrl");
-        Host.PressKey(KeyCode.Escape);
-        Host.Frame();
+        Game.Back();
         Assert.True(Game.Active("MainMenu") && !Game.Active("StoreMenu"));
         Game.Over();
-        Host.PressKey(KeyCode.Escape);
-        Host.Frame();
+        Game.Back();
         Assert.True(Game.Active("MainMenu") && !Game.Active("GameOverMenu"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(5, Game.Pref("KeyPlayerLives"));

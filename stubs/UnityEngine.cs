@@ -452,7 +452,7 @@ namespace UnityEngine
 
         static bool Alive(Component c)
         {
-            return !c.destroyed && objects.Contains(c.gameObject) && c.gameObject.activeInHierarchy;
+            return !c.destroyed && c.gameObject.activeInHierarchy;
         }
 
         static void AwakeAndStart()

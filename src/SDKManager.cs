@@ -49,11 +49,12 @@ public class SDKManager : MonoBehaviour {
     {
         gameObject.name = "SDKManager";
 
-        // A second copy is destroyed immediately, so only the first SDKManager stays and survives
-        // scene loads.
+        // A second copy is destroyed immediately and sets up nothing, so only the first
+        // SDKManager stays, survives scene loads and starts the SDKs and ads once.
         if (instance)
         {
             DestroyImmediate(gameObject);
+            return;
         }
         else
         {

@@ -38,6 +38,7 @@ public class JobTests
         Host.Frame();
         Assert.True(sdk);
         Assert.Single(Object.FindObjectsOfType(typeof(SDKManager)));
+        Assert.Equal(1, Game.Count("BuglyAgent: crash reports"));
         Assert.Equal("30", Game.Score.coinmenuscore[0].text);
         Game.NoExceptions();
     }

@@ -1246,9 +1246,11 @@ public class ToolsGame : MonoBehaviour
             wingifttxt.text = url;
 
             int tmpvalue = PlayerPrefs.GetInt(Global.strkeycoins, 0);
-            // Not guarded against running twice. Each call adds prizecoins again.
             tmpvalue += prizecoins;
             PlayerPrefs.SetInt(Global.strkeycoins, tmpvalue);
+            // The gift is taken once: its button and glow stay off until a game over offers it again.
+            giftglowimggameovermenu.SetActive(false);
+            giftbtngameovermenu.SetActive(false);
             UpdateScore tmpupdate = GameObject.Find("ScriptsObject").GetComponent<UpdateScore>();
             if (tmpupdate != null)
             {

@@ -192,6 +192,7 @@ public class JobTests
         Assert.Equal(Game.Tools.prizeinitcoins, Game.Pref("KeyCoinsScore"));
         Assert.Equal("You win 100 coins!", Game.Tools.wingifttxt.text);
         Assert.Equal("100", Game.Score.coinmenuscore[0].text);
+        Assert.False(Game.Active("GiftButton") || Game.Active("GiftGlow"));
     }
 
     [Fact]

@@ -1177,6 +1177,9 @@ public class ToolsGame : MonoBehaviour
         // three stars does not carry over.
         prizecoins = prizemincoins;
 
+        // The gift is hidden first, so a gift offered by the last game over does not stay.
+        giftglowimggameovermenu.SetActive(false);
+        giftbtngameovermenu.SetActive(false);
         earningsimggameovermenu.SetActive(false);
         earningstxt.gameObject.SetActive(false);
         int numplays = PlayerPrefs.GetInt(Global.strkeynumberplays, 0);

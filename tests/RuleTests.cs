@@ -121,6 +121,24 @@ public class GameOverRuleTests
     }
 
     [Fact]
+    public void AGiftOfferedByThreeStarsIsGoneAtTheNextGameOverWithoutOne()
+    {
+        for (int i = 0; i < 300 && (i == 0 || Game.Active("GiftHoursText")); i++)
+        {
+            Game.Over(Game.Stored, ("KeyNumberPlays", 5));
+        }
+        PlayerPrefs.SetInt("KeyAllStarts", 3);
+        Game.Tools.checkallstarsGameover();
+        Assert.True(Game.Active("GiftButton"));
+        Game.Back();
+        Game.Play();
+        PlayerPrefs.SetInt("KeyPlayerLives", 1);
+        Game.Put(Scenes.SpikesPrefab, 2);
+        Game.RunUntil(() => Game.Active("GameOverMenu"));
+        Assert.False(Game.Active("GiftButton") || Game.Active("GiftGlow"));
+    }
+
+    [Fact]
     public void EarnedVideoButtonShowsOnEveryThirdGameOverAndNeverWithoutAUnitId()
     {
         Game.Over();

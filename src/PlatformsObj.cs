@@ -131,7 +131,8 @@ public class PlatformsObj : MonoBehaviour
     /// <summary>
     /// Re-arms each hazard so it can cost a life again, since a hazard disarms itself after one
     /// hit. The component is looked up in children, so the tag may sit on a parent object. This
-    /// needs createObjs to have run at least once.
+    /// needs createObjs to have run at least once. The old hazards that createObjs destroyed are
+    /// still listed, since Destroy takes effect at the end of the frame, so they are skipped.
     /// </summary>
     public void resetObjs()
     {
@@ -140,6 +141,8 @@ public class PlatformsObj : MonoBehaviour
         {
             i = 0;
             for (; i < listboxspikes.Length; i++) {
+                if (!listboxspikes[i])
+                    continue;
                 RotateBoxspikes objblock = listboxspikes[i].GetComponentInChildren<RotateBoxspikes>();
                 if (objblock != null)
                     objblock.resetBlocking();
@@ -150,6 +153,8 @@ public class PlatformsObj : MonoBehaviour
             i = 0;
             for (; i < listgear.Length; i++)
             {
+                if (!listgear[i])
+                    continue;
                 RotateGear objblock = listgear[i].GetComponentInChildren<RotateGear>();
                 if (objblock != null)
                     objblock.resetBlocking();
@@ -160,6 +165,8 @@ public class PlatformsObj : MonoBehaviour
             i = 0;
             for (; i < listpropeller.Length; i++)
             {
+                if (!listpropeller[i])
+                    continue;
                 RotatePropeller objblock = listpropeller[i].GetComponentInChildren<RotatePropeller>();
                 if (objblock != null)
                     objblock.resetBlocking();

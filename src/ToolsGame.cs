@@ -796,13 +796,13 @@ public class ToolsGame : MonoBehaviour
                 PlayerPrefs.SetInt(Global.strkeycurrentplayer, lastplayer);
                 currentplayer = lastplayer;
                 resetscalePlayers();
-                // Index 0 gets a different enlarged scale from the others.
-                if (currentplayer == 0)
-                {
-                    availableplayers[currentplayer].transform.localScale = new Vector3(25f, 25f, 25f);
-                } else
+                // The enlarged scale of selectbuttonPlayer, by the size class of resetscalePlayers.
+                if (currentplayer < 8)
                 {
                     availableplayers[currentplayer].transform.localScale = new Vector3(70f, 70f, 70f);
+                } else
+                {
+                    availableplayers[currentplayer].transform.localScale = new Vector3(17f, 17f, 17f);
                 }
             }
         }

@@ -1145,11 +1145,10 @@ public class ToolsGame : MonoBehaviour
 
         bool bb = false;
         int tmpcoin = PlayerPrefs.GetInt(Global.strkeycoins, 0);
-        // Lights the button if the coins cover any single price, including characters already
-        // owned.
+        // Lights the button if the coins cover the price of a character not yet owned.
         for (int i = 0; i < playersprice.Length; ++i)
         {
-            if (tmpcoin >= playersprice[i])
+            if (tmpcoin >= playersprice[i] && !getstorePlayer(i))
             {
                 bb = true;
             }

@@ -179,7 +179,7 @@ public class JobTests
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Game.Active("LevelMenu"));
         Assert.True(Game.Active("PauseButton"));
-        Assert.True(Game.Active("GiftButton") && Game.Active("BuyButton") && !Game.Active("VideoButton"));
+        Assert.True(Game.Active("GiftButton") && !Game.Active("BuyButton") && !Game.Active("VideoButton"));
         Assert.All(Game.Tools.imgstars, i => Assert.Equal(0f, i.color.r));
         Game.NoExceptions();
     }

@@ -93,6 +93,12 @@ static class Game
     public static void Over(params (string key, int value)[] prefs)
     {
         Start(false, prefs);
+        PlayToGameOver();
+    }
+
+    /// <summary>Starts a run with one life left into spikes, until the game-over menu opens.</summary>
+    public static void PlayToGameOver()
+    {
         Play();
         PlayerPrefs.SetInt("KeyPlayerLives", 1);
         Put(Scenes.SpikesPrefab, 2);

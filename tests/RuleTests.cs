@@ -131,10 +131,7 @@ public class GameOverRuleTests
         Game.Tools.checkallstarsGameover();
         Assert.True(Game.Active("GiftButton"));
         Game.Back();
-        Game.Play();
-        PlayerPrefs.SetInt("KeyPlayerLives", 1);
-        Game.Put(Scenes.SpikesPrefab, 2);
-        Game.RunUntil(() => Game.Active("GameOverMenu"));
+        Game.PlayToGameOver();
         Assert.False(Game.Active("GiftButton") || Game.Active("GiftGlow"));
     }
 
